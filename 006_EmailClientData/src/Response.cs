@@ -1,0 +1,8 @@
+using System;
+
+namespace EmailClient.Data;
+
+/// <summary>
+/// Value equality compares both Result and Timestamp, so equal results with different times differ.
+/// </summary>
+public record struct Response<T>(T Result, DateTimeOffset Timestamp);
