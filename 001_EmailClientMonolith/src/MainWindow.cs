@@ -27,7 +27,7 @@ public partial class MainWindow : Form
 
 	private void MainWindow_Load(object sender, EventArgs e)
 	{
-		List<int> folders = _server.GetFolders().Result;
+		List<int> folders = _server.GetFolders().Result.ToList();
 		foreach (int folder in folders)
 			tvAccountFolders.Nodes.Add(this.CreateFolderNode(folder));
 	}
@@ -39,7 +39,7 @@ public partial class MainWindow : Form
 		// Subfolders are added by recursion, so the whole tree loads at once.
 		TreeNode node = new TreeNode(folderName) { Tag = folderId };
 
-		List<int> subfolders = _server.GetSubFolders(folderId).Result;
+		List<int> subfolders = _server.GetSubFolders(folderId).Result.ToList();
 		foreach (int subfolder in subfolders)
 			node.Nodes.Add(CreateFolderNode(subfolder));
 
@@ -87,7 +87,7 @@ public partial class MainWindow : Form
 		lvFolderEmails.Items.Clear();
 		if (folderId >= 0)
 		{
-			List<int> emails = _server.GetFolderEmails(folderId).Result;
+			List<int> emails = _server.GetFolderEmails(folderId).Result.ToList();
 			foreach (int emailId in emails)
 			{
 				// A true status means unread and adds the asterisk and bold font. Selecting the

@@ -222,7 +222,7 @@ public class MailServer
     /// negative or unknown folder. The email starts blank and unread, with Timestamp and
     /// LastModified both set to now.
     /// </summary>
-    public Response<(int, DateTimeOffset)> AddEmail(int folderId)
+    public Response<(int id, DateTimeOffset)> AddEmail(int folderId)
     {
         if (folderId < 0 || !_folders.TryGetValue(folderId, out var folder)) return new((-1, DateTimeOffset.MinValue), DateTimeOffset.MinValue);
 
