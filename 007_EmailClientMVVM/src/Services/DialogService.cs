@@ -43,6 +43,10 @@ public class DialogService : IDialogService {
 
         EmailEditView newView = new() { DataContext = email, Owner = System.Windows.Application.Current.MainWindow };
         _editViews[email] = newView;
+        // Send and CancelEdit raise EditClose; the handler goes with the window it closes.
+        EventHandler close = (_, _) => newView.Close();
+        email.EditClose += close;
+        newView.Closed += (_, _) => email.EditClose -= close;
         newView.Closed += RemoveEditView;
         newView.Show();
     }

@@ -1,4 +1,8 @@
+using System.Globalization;
 using System.Windows;
+using System.Windows.Data;
+using System.Windows.Input;
+using EmailClient.MVVM.ViewModel;
 
 namespace EmailClient.MVVM.Views
 {
@@ -13,6 +17,16 @@ namespace EmailClient.MVVM.Views
         public AccountView()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Opens the double-clicked email: the converter takes its view model from the event's
+        /// args, and ShowDetailsCommand ignores a click that hit no email.
+        /// </summary>
+        private void lvFolderEmails_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            var converter = (IValueConverter)FindResource("EventArgsToViewModel");
+            ((AccountViewModel)DataContext).ShowDetailsCommand.Execute(converter.Convert(e, typeof(EmailViewModel), null, CultureInfo.CurrentCulture));
         }
     }
 }

@@ -14,5 +14,10 @@ namespace EmailClient.MVVM.Views
         {
             InitializeComponent();
         }
+
+        private void btnClose_Click(object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
     }
 }
