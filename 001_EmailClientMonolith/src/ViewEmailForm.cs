@@ -33,6 +33,6 @@ public partial class ViewEmailForm : Form
 
     private void btnForwardEmail_Click(object sender, EventArgs e)
     {
-        (Owner as MainWindow)?.ShowReplyEdit(_emailId);
+        (Owner as MainWindow)?.ShowForwardEdit(_emailId);
     }
 }

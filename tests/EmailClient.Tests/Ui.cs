@@ -1,0 +1,82 @@
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace EmailClient.Tests;
+
+/// <summary>
+/// Drives the Windows Forms programs as a user would: finds named controls, lets the message
+/// loop run, and answers the next message box by clicking one of its buttons.
+/// </summary>
+static class Ui
+{
+    public static T Find<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).Single();
+
+    public static ToolStripItem Tool(Form form, string name) => Find<ToolStrip>(form, "tsCommands").Items[name];
+
+    public static T Show<T>(T form) where T : Form
+    {
+        form.Show();
+        Application.DoEvents();
+        return form;
+    }
+
+    /// <summary>The newest open form of the type, or null.</summary>
+    public static T? Opened<T>() where T : Form
+    {
+        Application.DoEvents();
+        return Application.OpenForms.OfType<T>().LastOrDefault();
+    }
+
+    public static void Select(TreeView tree, string path)
+    {
+        var nodes = tree.Nodes;
+        TreeNode? node = null;
+        foreach (var name in path.Split('/'))
+            nodes = (node = nodes.Cast<TreeNode>().Single(n => n.Text == name)).Nodes;
+        tree.SelectedNode = node;
+        Application.DoEvents();
+    }
+
+    public static ListViewItem Row(ListView list, string subject) => list.Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == subject);
+
+    public static void Select(ListViewItem row)
+    {
+        row.ListView.SelectedItems.Clear();
+        row.Selected = true;
+        Application.DoEvents();
+    }
+
+    public static void DoubleClick(ListViewItem row)
+    {
+        var at = row.Bounds.Location + new Size(2, 2);
+        typeof(Control).GetMethod("OnMouseDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)!
+            .Invoke(row.ListView, [new MouseEventArgs(MouseButtons.Left, 2, at.X, at.Y, 0)]);
+        Application.DoEvents();
+    }
+
+    /// <summary>
+    /// Does the action and clicks the button that gives this answer on the message box it shows.
+    /// </summary>
+    public static void Answer(DialogResult answer, Action action)
+    {
+        using var timer = new System.Windows.Forms.Timer { Interval = 50 };
+        timer.Tick += (_, _) =>
+        {
+            if (Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm") is not Form box)
+                return;
+            timer.Stop();
+            box.Controls.OfType<Button>().Single(b => b.Text == answer.ToString()).PerformClick();
+        };
+        timer.Start();
+        action();
+        Application.DoEvents();
+    }
+
+    /// <summary>Closes what a test left open; editors are told to keep their drafts.</summary>
+    public static void CloseAll()
+    {
+        foreach (var form in Application.OpenForms.Cast<Form>().Reverse().ToList())
+            Answer(DialogResult.Yes, form.Close);
+    }
+}
