@@ -124,6 +124,7 @@ partial class EditEmailWindow
 		// EditEmailWindow
 		// 
 		AcceptButton = btnSend;
+		Font = new Font("Segoe UI", 9F);
 		AutoScaleDimensions = new SizeF(7F, 15F);
 		AutoScaleMode = AutoScaleMode.Font;
 		CancelButton = btnCancel;

@@ -151,6 +151,7 @@ partial class ViewEmailForm
         // 
         // ViewEmailForm
         // 
+        Font = new Font("Segoe UI", 9F);
         AutoScaleDimensions = new SizeF(7F, 15F);
         AutoScaleMode = AutoScaleMode.Font;
         CancelButton = btnClose;

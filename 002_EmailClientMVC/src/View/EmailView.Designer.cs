@@ -127,6 +127,7 @@ partial class EmailView
         // 
         // EmailView
         // 
+        Font = new System.Drawing.Font("Segoe UI", 9F);
         AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
         AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         CancelButton = btnClose;

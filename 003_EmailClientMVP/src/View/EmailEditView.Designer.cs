@@ -115,6 +115,7 @@ partial class EmailEditView
         // EmailEditView
         // 
         AcceptButton = btnSend;
+        Font = new System.Drawing.Font("Segoe UI", 9F);
         AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
         AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         CancelButton = btnCancel;

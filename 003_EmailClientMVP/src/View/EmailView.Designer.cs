@@ -144,6 +144,7 @@ partial class EmailView {
         // 
         // EmailView
         // 
+        this.Font = new System.Drawing.Font("Segoe UI", 9F);
         this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         this.CancelButton = this.btnClose;
