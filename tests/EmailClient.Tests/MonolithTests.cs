@@ -4,23 +4,11 @@ using Xunit;
 namespace EmailClient.Tests;
 
 /// <summary>The eight jobs of 001, through MainWindow as Program starts it.</summary>
-public class MonolithTests : IDisposable
+public class MonolithTests : MainWindowTests
 {
-    static readonly string NL = Environment.NewLine;
     readonly MainWindow _main = Ui.Show(new MainWindow());
 
-    TreeView Tree => Ui.Find<TreeView>(_main, "tvAccountFolders");
-    ListView List => Ui.Find<ListView>(_main, "lvFolderEmails");
-
-    public void Dispose() => Ui.CloseAll();
-
-    static string Text(Form form, string name) => Ui.Find<Control>(form, name).Text;
-
-    void Click(string tool)
-    {
-        Ui.Tool(_main, tool).PerformClick();
-        Application.DoEvents();
-    }
+    protected override Form Main => _main;
 
     [Fact]
     public void OpenTheAccountShowsTheFolderTree()
@@ -38,7 +26,7 @@ public class MonolithTests : IDisposable
             ["*|Diverse directional success|sender0@mail.example|2021-08-01 15:43",
              "|Cross-group real-time frame|sender1@mail.example|2021-07-23 06:10",
              "*|Configurable actuating extranet|sender2@mail.example|2021-07-26 06:15"],
-            List.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))));
+            List.Items.Cast<ListViewItem>().Select(Columns));
         Assert.True(List.Items[0].Font.Bold);
         Assert.False(List.Items[1].Font.Bold);
 
@@ -73,11 +61,8 @@ public class MonolithTests : IDisposable
         Click("btnRefreshFolder");
         Assert.Equal(2, List.Items.Count);
 
-        Ui.Find<TextBox>(editor, "tbAddress").Text = "someone@mail.example";
-        Ui.Find<TextBox>(editor, "tbSubject").Text = "Hello subject";
-        Ui.Find<TextBox>(editor, "tbContent").Text = "Hello body";
-        Ui.Find<Button>(editor, "btnSend").PerformClick();
-        Application.DoEvents();
+        Type(editor, "someone@mail.example", "Hello subject", "Hello body");
+        Press(editor, "btnSend");
 
         Assert.True(editor.IsDisposed);
         Click("btnRefreshFolder");
@@ -101,7 +86,7 @@ public class MonolithTests : IDisposable
         AssertReply(Ui.Opened<EditEmailWindow>()!);
 
         Ui.DoubleClick(row);
-        Ui.Find<Button>(Ui.Opened<ViewEmailForm>()!, "btnReplyTo").PerformClick();
+        Press(Ui.Opened<ViewEmailForm>()!, "btnReplyTo");
         AssertReply(Ui.Opened<EditEmailWindow>()!);
 
         static void AssertReply(EditEmailWindow editor)
@@ -122,7 +107,7 @@ public class MonolithTests : IDisposable
         AssertForward(Ui.Opened<EditEmailWindow>()!);
 
         Ui.DoubleClick(row);
-        Ui.Find<Button>(Ui.Opened<ViewEmailForm>()!, "btnForwardEmail").PerformClick();
+        Press(Ui.Opened<ViewEmailForm>()!, "btnForwardEmail");
         AssertForward(Ui.Opened<EditEmailWindow>()!);
 
         static void AssertForward(EditEmailWindow editor)
@@ -144,7 +129,7 @@ public class MonolithTests : IDisposable
         Assert.Equal("2021-07-23 06:10", Text(view, "lblTimestamp"));
         Assert.StartsWith("Aliquam quis turpis", Text(view, "tbContent"));
         Assert.True(Ui.Find<TextBox>(view, "tbContent").ReadOnly);
-        Ui.Find<Button>(view, "btnClose").PerformClick();
+        Press(view, "btnClose");
         Assert.True(view.IsDisposed);
 
         Ui.Select(Tree, "Sent/Drafts");
@@ -159,8 +144,7 @@ public class MonolithTests : IDisposable
         Ui.Select(Tree, "Sent/Drafts");
         Click("btnNewEmail");
         var editor = Ui.Opened<EditEmailWindow>()!;
-        Ui.Find<TextBox>(editor, "tbAddress").Text = "kept@mail.example";
-        Ui.Find<TextBox>(editor, "tbSubject").Text = "Kept subject";
+        Type(editor, "kept@mail.example", "Kept subject", "Kept text");
         var cancel = Ui.Find<Button>(editor, "btnCancel");
 
         Ui.Answer(DialogResult.Cancel, cancel.PerformClick);

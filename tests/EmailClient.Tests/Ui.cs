@@ -80,3 +80,42 @@ static class Ui
             Answer(DialogResult.Yes, form.Close);
     }
 }
+
+/// <summary>
+/// Base of the programs' job tests: the main window's named controls, and whatever a test leaves
+/// open is closed after it.
+/// </summary>
+public abstract class MainWindowTests : IDisposable
+{
+    protected static readonly string NL = Environment.NewLine;
+
+    protected abstract Form Main { get; }
+    protected TreeView Tree => Ui.Find<TreeView>(Main, "tvAccountFolders");
+    protected ListView List => Ui.Find<ListView>(Main, "lvFolderEmails");
+
+    public void Dispose() => Ui.CloseAll();
+
+    protected static string Text(Form form, string name) => Ui.Find<Control>(form, name).Text;
+
+    protected static string Columns(ListViewItem row) => string.Join("|", row.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
+
+    protected void Click(string tool)
+    {
+        Ui.Tool(Main, tool).PerformClick();
+        Application.DoEvents();
+    }
+
+    protected static void Type(Form editor, string recipient, string subject, string content)
+    {
+        Ui.Find<Control>(editor, "tbAddress").Text = recipient;
+        Ui.Find<Control>(editor, "tbSubject").Text = subject;
+        Ui.Find<Control>(editor, "tbContent").Text = content;
+    }
+
+    protected static void Press(Form form, string button)
+    {
+        Ui.Find<Button>(form, button).PerformClick();
+        Application.DoEvents();
+    }
+}
+
