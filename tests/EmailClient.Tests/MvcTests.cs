@@ -63,9 +63,10 @@ public class MvcTests : MainWindowTests
     [Fact]
     public void ComposeAndSend()
     {
-        Ui.Select(Tree, "Sent/Drafts");
+        Ui.Select(Tree, "Inbox");
         Click("btnNewEmail");
         var editor = Ui.Opened<EmailEditView>()!;
+        Ui.Select(Tree, "Sent/Drafts");
         Assert.Equal(2, List.Items.Count);
 
         Type(editor, "someone@mail.example", "Hello subject", "Hello body");
@@ -163,5 +164,7 @@ public class MvcTests : MainWindowTests
         Click("btnNewEmail");
         Ui.Answer(DialogResult.No, Ui.Opened<EmailEditView>()!.Close);
         Assert.Equal(["Total incremental benchmark", "Kept subject"], ServerSubjects(2));
+        Ui.Select(Tree, "Sent/Drafts");
+        Assert.Equal(["Total incremental benchmark", "Kept subject"], List.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
     }
 }

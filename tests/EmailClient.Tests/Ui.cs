@@ -47,8 +47,10 @@ static class Ui
         Application.DoEvents();
     }
 
+    /// <summary>A double-click's first click selects the row, as it does for a user.</summary>
     public static void DoubleClick(ListViewItem row)
     {
+        Select(row);
         var at = row.Bounds.Location + new Size(2, 2);
         typeof(Control).GetMethod("OnMouseDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)!
             .Invoke(row.ListView, [new MouseEventArgs(MouseButtons.Left, 2, at.X, at.Y, 0)]);

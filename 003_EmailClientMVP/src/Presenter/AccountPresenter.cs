@@ -116,14 +116,15 @@ public class AccountPresenter {
     }
 
     void ChangeCurrentFolderInView(object? sender, EventArgs e) {
-        // The list is cleared first, so an unknown selection leaves it empty and refresh disabled.
-        _view.ClearEmails();
         var (currentFolder, parentId) = FindFolder(_view.SelectedFolderId);
+        // Each folder change reloads it from the service before listing, so the list shows the
+        // current contents. The list is cleared after the reload, whose EmailAdded events also
+        // reach it, so each email is listed once; an unknown selection leaves it empty and
+        // refresh disabled.
+        if (currentFolder.HasValue) currentFolder = _modelService.RefreshFolder(currentFolder.Value, parentId);
+        _view.ClearEmails();
         _view.RefreshCommandEnabled = currentFolder.HasValue;
         if (!currentFolder.HasValue) return;
-        // Each folder change reloads it from the service before listing, so the list shows the
-        // current contents.
-        currentFolder = _modelService.RefreshFolder(currentFolder.Value, parentId);
         foreach(var email in currentFolder.Value.Emails) AddEmailToViewImpl(email);
     }
 

@@ -37,10 +37,13 @@ public class EmailEditPresenter
         _view.EmailSubject = email.Subject;
     }
 
+    /// <summary>
+    /// The draft with the recipient, subject and text the view shows now.
+    /// </summary>
+    Email EditedEmail => _email with { Recipient = _view.EmailRecipient, Subject = _view.EmailSubject, Content = _view.EmailContent };
+
     void SaveEmail(object? sender, EventArgs e) {
-        // Passes the Email captured at construction; this class does not copy the view's edited
-        // fields into it.
-        OnUpdateExecuted(new EmailEventArgs(_parentFolderId, _email));
+        OnUpdateExecuted(new EmailEventArgs(_parentFolderId, EditedEmail));
     }
 
     void RemoveHandlers(object? sender, EventArgs e) {
@@ -57,8 +60,9 @@ public class EmailEditPresenter
         switch (dialogResult)
         {
             case DialogResult.Cancel: { e.Cancel = true; break; }
-            // No means discard: the stored draft is deleted. Yes and other answers just close.
+            // No means discard: the stored draft is deleted. Yes saves the edited fields into it.
             case DialogResult.No: { OnDeleteExecuted(new EmailEventArgs(_parentFolderId, _email)); break; }
+            case DialogResult.Yes: { SaveEmail(sender, e); break; }
             default: break;
         }
     }
@@ -67,7 +71,7 @@ public class EmailEditPresenter
     {
         // Order matters: send first, then delete the draft. _sent is set before Close so
         // ConfirmClose skips the prompt.
-        OnSentExecuted(new EmailEventArgs(_parentFolderId, _email));
+        OnSentExecuted(new EmailEventArgs(_parentFolderId, EditedEmail));
         OnDeleteExecuted(new EmailEventArgs(_parentFolderId, _email));
         _sent = true;
         _view.Close();
