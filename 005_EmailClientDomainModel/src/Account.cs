@@ -102,8 +102,8 @@ namespace EmailClient.DomainModel
             _updateLock = true;
             try
             {
-                // Let Folders be root
-                if (_server.HasFolderChanged(-1, _lastSync))
+                // Folders is the root list, whose changes the account-wide timestamp tells
+                if (_server.HasAccountChanged(_lastSync))
                 {
                     var (ids, timestamp) = _server.GetFolders();
                     // The root listing is gone, which is treated as the whole account having been
@@ -130,21 +130,19 @@ namespace EmailClient.DomainModel
                     else
                         while (true)
                         {
-                            // innermost
-                            if (_server.HasFolderChanged(folder.Id, folder.LastSync))
+                            // innermost; as in RefreshFolder, the emails of a folder that is kept
+                            // are refreshed whether or not the folder itself changed.
+                            if (_server.HasFolderChanged(folder.Id, folder.LastSync) && !UpdateFolderInstance(folder))
                             {
-                                if (!UpdateFolderInstance(folder))
-                                {
-                                    curFolders.RemoveAt(i);
-                                    // Stepping back one makes the i += 1 below land on the element
-                                    // that slid into the removed slot.
-                                    i--;
-                                    RemoveFolderChangeHandlers(folder);
-                                }
-                                else
-                                {
-                                    RefreshFolderEmails(folder.Emails);
-                                }
+                                curFolders.RemoveAt(i);
+                                // Stepping back one makes the i += 1 below land on the element
+                                // that slid into the removed slot.
+                                i--;
+                                RemoveFolderChangeHandlers(folder);
+                            }
+                            else
+                            {
+                                RefreshFolderEmails(folder.Emails);
                             }
 
                             i += 1;
