@@ -308,13 +308,15 @@ namespace EmailClient.Transactional.Service
 
         /// <summary>
         /// Fields are read one by one; a failed read returns a partial update with earlier fields
-        /// already applied. LastSync is not advanced here.
+        /// already applied. As in CreateEmailInstance, the recipient's time becomes LastSync, so
+        /// the change is announced once.
         /// </summary>
         private Email RefreshEmailImpl(Email email)
         {
             (var recipient, var timestap) = _server.GetEmailRecipient(email.Id);
             if (timestap == DateTimeOffset.MinValue) return email;
             email.Recipient = recipient;
+            email.LastSync = timestap;
 
             (var sender, timestap) = _server.GetEmailSender(email.Id);
             if (timestap == DateTimeOffset.MinValue) return email;
