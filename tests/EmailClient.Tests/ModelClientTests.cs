@@ -17,13 +17,6 @@ public abstract class ModelClientTests<TEditor, TView> : MainWindowTests where T
     string[] ServerSubjects(int folderId) => Server.GetFolderEmails(folderId).Result.Select(id => Server.GetEmailSubject(id).Result).ToArray();
 
     [Fact]
-    public void OpenTheAccountShowsTheFolderTree()
-    {
-        Assert.Equal(["Inbox", "Sent", "Trash", "Spam"], Tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
-        Assert.Equal("Drafts", Tree.Nodes[1].Nodes.Cast<TreeNode>().Single().Text);
-    }
-
-    [Fact]
     public void ListAFolderAndRefreshIt()
     {
         Ui.Select(Tree, "Inbox");
@@ -86,43 +79,23 @@ public abstract class ModelClientTests<TEditor, TView> : MainWindowTests where T
     [Fact]
     public void ReplyFromTheMainWindowAndFromTheMessageWindow()
     {
-        Ui.Select(Tree, "Inbox");
-        var row = Ui.Row(List, "Diverse directional success");
-        Ui.Select(row);
-        Click("btnReplyTo");
-        AssertReply(Ui.Opened<TEditor>()!);
-
-        Ui.DoubleClick(row);
-        Press(Ui.Opened<TView>()!, "btnReplyTo");
-        AssertReply(Ui.Opened<TEditor>()!);
-
-        void AssertReply(TEditor editor)
+        FromMainAndMessageWindow<TEditor, TView>("btnReplyTo", editor =>
         {
             Assert.Equal("sender0@mail.example", Text(editor, "tbAddress"));
             Assert.Equal("Re: Diverse directional success", Text(editor, "tbSubject"));
             Assert.Equal($"{Correspondent(0)} at 2021-08-01 15:43 sent:{NL}> Duis bibendum. Morbi non quam nec dui luctus rutrum. Nulla tellus.{NL}", Text(editor, "tbContent"));
-        }
+        });
     }
 
     [Fact]
     public void ForwardFromTheMainWindowAndFromTheMessageWindow()
     {
-        Ui.Select(Tree, "Inbox");
-        var row = Ui.Row(List, "Diverse directional success");
-        Ui.Select(row);
-        Click("btnForwardEmail");
-        AssertForward(Ui.Opened<TEditor>()!);
-
-        Ui.DoubleClick(row);
-        Press(Ui.Opened<TView>()!, "btnForwardEmail");
-        AssertForward(Ui.Opened<TEditor>()!);
-
-        void AssertForward(TEditor editor)
+        FromMainAndMessageWindow<TEditor, TView>("btnForwardEmail", editor =>
         {
             Assert.Equal("", Text(editor, "tbAddress"));
             Assert.Equal("Re: Diverse directional success", Text(editor, "tbSubject"));
             Assert.Equal($"----{NL}{Correspondent(0)} at 2021-08-01 15:43 sent:{NL}Duis bibendum. Morbi non quam nec dui luctus rutrum. Nulla tellus.{NL}----{NL}", Text(editor, "tbContent"));
-        }
+        });
     }
 
     [Fact]

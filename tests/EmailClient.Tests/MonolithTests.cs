@@ -11,13 +11,6 @@ public class MonolithTests : MainWindowTests
     protected override Form Main => _main;
 
     [Fact]
-    public void OpenTheAccountShowsTheFolderTree()
-    {
-        Assert.Equal(["Inbox", "Sent", "Trash", "Spam"], Tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
-        Assert.Equal("Drafts", Tree.Nodes[1].Nodes.Cast<TreeNode>().Single().Text);
-    }
-
-    [Fact]
     public void ListAFolderAndRefreshIt()
     {
         Ui.Select(Tree, "Inbox");
@@ -79,43 +72,23 @@ public class MonolithTests : MainWindowTests
     [Fact]
     public void ReplyFromTheMainWindowAndFromTheMessageWindow()
     {
-        Ui.Select(Tree, "Inbox");
-        var row = Ui.Row(List, "Diverse directional success");
-        Ui.Select(row);
-        Click("btnReplyTo");
-        AssertReply(Ui.Opened<EditEmailWindow>()!);
-
-        Ui.DoubleClick(row);
-        Press(Ui.Opened<ViewEmailForm>()!, "btnReplyTo");
-        AssertReply(Ui.Opened<EditEmailWindow>()!);
-
-        static void AssertReply(EditEmailWindow editor)
+        FromMainAndMessageWindow<EditEmailWindow, ViewEmailForm>("btnReplyTo", editor =>
         {
             Assert.Equal("sender0@mail.example", Text(editor, "tbAddress"));
             Assert.Equal("Re: Diverse directional success", Text(editor, "tbSubject"));
             Assert.Equal($"sender0@mail.example at 2021-08-01 15:43 sent:{NL}> Duis bibendum. Morbi non quam nec dui luctus rutrum. Nulla tellus.{NL}", Text(editor, "tbContent"));
-        }
+        });
     }
 
     [Fact]
     public void ForwardFromTheMainWindowAndFromTheMessageWindow()
     {
-        Ui.Select(Tree, "Inbox");
-        var row = Ui.Row(List, "Diverse directional success");
-        Ui.Select(row);
-        Click("btnForwardEmail");
-        AssertForward(Ui.Opened<EditEmailWindow>()!);
-
-        Ui.DoubleClick(row);
-        Press(Ui.Opened<ViewEmailForm>()!, "btnForwardEmail");
-        AssertForward(Ui.Opened<EditEmailWindow>()!);
-
-        static void AssertForward(EditEmailWindow editor)
+        FromMainAndMessageWindow<EditEmailWindow, ViewEmailForm>("btnForwardEmail", editor =>
         {
             Assert.Equal("", Text(editor, "tbAddress"));
             Assert.Equal("Fwd: Diverse directional success", Text(editor, "tbSubject"));
             Assert.Equal($"----{NL}sender0@mail.example at 2021-08-01 15:43 sent:{NL}{NL}Duis bibendum. Morbi non quam nec dui luctus rutrum. Nulla tellus.{NL}----{NL}", Text(editor, "tbContent"));
-        }
+        });
     }
 
     [Fact]

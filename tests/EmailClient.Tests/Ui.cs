@@ -84,8 +84,8 @@ static class Ui
 }
 
 /// <summary>
-/// Base of the programs' job tests: the main window's named controls, and whatever a test leaves
-/// open is closed after it.
+/// Base of the programs' job tests: the main window's named controls, the folder tree every
+/// program opens with, and whatever a test leaves open is closed after it.
 /// </summary>
 public abstract class MainWindowTests : IDisposable
 {
@@ -96,6 +96,30 @@ public abstract class MainWindowTests : IDisposable
     protected ListView List => Ui.Find<ListView>(Main, "lvFolderEmails");
 
     public void Dispose() => Ui.CloseAll();
+
+    [Fact]
+    public void OpenTheAccountShowsTheFolderTree()
+    {
+        Assert.Equal(["Inbox", "Sent", "Trash", "Spam"], Tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+        Assert.Equal("Drafts", Tree.Nodes[1].Nodes.Cast<TreeNode>().Single().Text);
+    }
+
+    /// <summary>
+    /// Selects the first Inbox email and presses the button in the main window, then in the
+    /// email's own window, checking the editor that each opens.
+    /// </summary>
+    protected void FromMainAndMessageWindow<TEditor, TView>(string button, Action<TEditor> check) where TEditor : Form where TView : Form
+    {
+        Ui.Select(Tree, "Inbox");
+        var row = Ui.Row(List, "Diverse directional success");
+        Ui.Select(row);
+        Click(button);
+        check(Ui.Opened<TEditor>()!);
+
+        Ui.DoubleClick(row);
+        Press(Ui.Opened<TView>()!, button);
+        check(Ui.Opened<TEditor>()!);
+    }
 
     protected static string Text(Form form, string name) => Ui.Find<Control>(form, name).Text;
 
