@@ -126,6 +126,10 @@ public class MailServer
         if (id < 0 || !_folders.TryGetValue(id, out var folder)) return new((DateTimeOffset.MinValue, DateTimeOffset.MinValue), DateTimeOffset.MinValue);
 
         var lmParent = _folders[folder.Parent].LastModified;
+        // A target inside the folder's own subtree, the folder itself included, would make a
+        // parent cycle, so it is refused as an unknown target is.
+        for (var p = parentId; p >= 0 && _folders.ContainsKey(p); p = _folders[p].Parent)
+            if (p == id) return new((lmParent, DateTimeOffset.MinValue), DateTimeOffset.MinValue);
         // A missing target or an unchanged parent still reports the current parent's time, but the
         // second item and the response time are MinValue. Nothing is modified.
         if (!_folders.TryGetValue(parentId, out var parentFolder) || folder.Parent == parentId) return new((lmParent, DateTimeOffset.MinValue), DateTimeOffset.MinValue);
@@ -204,9 +208,9 @@ public class MailServer
         var oldFolderId = email.Folder;
         var oldFolder = _folders[email.Folder];
         var lmOld = oldFolder.LastModified;
-        // Moving to the current folder or to an unknown folder is a no-op. It returns the source
-        // folder's time plus MinValue, matching MoveFolder.
-        if (!_folders.TryGetValue(folderId, out var newFolder) || oldFolderId == folderId) return new((lmOld, DateTimeOffset.MinValue), DateTimeOffset.MinValue);
+        // Moving to the current folder, to the root entry or to an unknown folder is a no-op. It
+        // returns the source folder's time plus MinValue, matching MoveFolder.
+        if (folderId < 0 || !_folders.TryGetValue(folderId, out var newFolder) || oldFolderId == folderId) return new((lmOld, DateTimeOffset.MinValue), DateTimeOffset.MinValue);
 
         var lmNew = newFolder.LastModified;
         var now = DateTimeOffset.Now;

@@ -125,7 +125,7 @@ public class MailServerTests
     }
 
     [Fact]
-    public void MoveFolderStampsBothParentsAndTheRootWhenItBecomesTopLevel()
+    public void MoveFolderStampsBothParentsAndTheRootWhenItBecomesTopLevelAndRefusesACycle()
     {
         var draftsTime = _server.LastFolderUpdate(2);
         var sentTime = _server.LastFolderUpdate(1);
@@ -144,6 +144,11 @@ public class MailServerTests
 
         Assert.Equal(((now, DateTimeOffset.MinValue), DateTimeOffset.MinValue), Pair(_server.MoveFolder(2, -1)));
         Assert.Equal(((DateTimeOffset.MinValue, DateTimeOffset.MinValue), DateTimeOffset.MinValue), Pair(_server.MoveFolder(-1, 0)));
+
+        _server.MoveFolder(3, 0);
+        Assert.Equal(DateTimeOffset.MinValue, _server.MoveFolder(0, 0).LastSyncTime);
+        Assert.Equal(DateTimeOffset.MinValue, _server.MoveFolder(0, 3).LastSyncTime);
+        Assert.Equal(new[] { 0, 1, 2, 4 }, _server.GetFolders().Result);
     }
 
     [Fact]
