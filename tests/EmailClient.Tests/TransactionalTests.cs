@@ -85,6 +85,22 @@ public class TransactionalTests
     }
 
     [Fact]
+    public void AFolderGoneFromTheServerDropsItsContentsUnderItsOwnId()
+    {
+        foreach (var refresh in new Func<Folder, int, Folder>[] { _account.RefreshFolder, _account.RefreshFolderR })
+        {
+            Load();
+            var gone = _folders[1];
+            gone.ID = 42;
+
+            refresh(gone, -1);
+
+            Assert.Equal(["EmailRemoved 2 5", "FolderRemoved 42 2", "EmailRemoved 42 3", "EmailRemoved 42 4"], _events);
+            Assert.Empty(_folders[1].SubFolders);
+        }
+    }
+
+    [Fact]
     public void AddEmailFillsTheGivenFieldsOrAnswersNull()
     {
         var draft = _account.AddEmail(2, "user@mail.example", "someone@mail.example", "Subject", "Text")!.Value;

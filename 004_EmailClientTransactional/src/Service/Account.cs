@@ -40,7 +40,7 @@ namespace EmailClient.Transactional.Service
             // locally with removal events, but the folder itself is returned unchanged.
             if (fTime == DateTimeOffset.MinValue)
             {
-                FoldersCleared(folder.SubFolders, parentId);
+                FoldersCleared(folder.SubFolders, folder.ID);
                 EmailsCleared(folder.Emails, folder.ID);
                 folder.SubFolders.Clear();
                 folder.Emails.Clear();
@@ -73,7 +73,7 @@ namespace EmailClient.Transactional.Service
             (var ids, var fTime) = _server.GetSubFolders(folder.ID);
             if (fTime == DateTimeOffset.MinValue)
             {
-                FoldersCleared(folder.SubFolders, parentId);
+                FoldersCleared(folder.SubFolders, folder.ID);
                 EmailsCleared(folder.Emails, folder.ID);
                 folder.SubFolders.Clear();
                 folder.Emails.Clear();
