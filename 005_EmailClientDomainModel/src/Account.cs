@@ -113,6 +113,9 @@ namespace EmailClient.DomainModel
                     _lastSync = timestamp;
                 }
 
+                // With no folders left there is nothing to walk.
+                if (Folders.Count == 0) return;
+
                 // Iterative depth-first walk. Each entry holds a collection and the index being
                 // visited. A folder with subfolders first pushes its children; when they are done,
                 // the walk pops back to that same folder, so children are checked before their
@@ -138,7 +141,7 @@ namespace EmailClient.DomainModel
                                 // Stepping back one makes the i += 1 below land on the element
                                 // that slid into the removed slot.
                                 i--;
-                                RemoveFolderChangeHandlers(folder);
+                                ClearFolder(folder);
                             }
                             else
                             {
@@ -245,6 +248,7 @@ namespace EmailClient.DomainModel
                 var (lastSyncBeforeDelete, lastSync) = _server.DeleteEmail(draft.Id);
                 if (draftF == null) return;
                 draftF.Emails.Remove(draft);
+                draft.PropertyChanged -= EmailChanged;
                 CheckFolderSync(draftF, lastSyncBeforeDelete, lastSync);
             }
             finally
@@ -563,8 +567,8 @@ namespace EmailClient.DomainModel
 
         /// <summary>
         /// The user may only reorder or delete emails. A deletion is sent to the server as a
-        /// delete. Any addition from outside the update lock is rejected, because emails enter only
-        /// through server data.
+        /// delete; a reset (Clear) deletes every email the folder has on the server. Any addition
+        /// from outside the update lock is rejected, because emails enter only through server data.
         /// </summary>
         private void EmailsChanged(object? sender, NotifyCollectionChangedEventArgs e)
         {
@@ -584,6 +588,9 @@ namespace EmailClient.DomainModel
                         _server.DeleteEmail(removedEmail.Id);
                         removedEmail.PropertyChanged -= EmailChanged;
                     }
+                if (e.Action == NotifyCollectionChangedAction.Reset)
+                    foreach (var id in _server.GetFolderEmails(AllSubFolders.First(f => f.Emails == emails).Id).Result.ToList())
+                        _server.DeleteEmail(id);
             }
             finally
             {

@@ -68,7 +68,7 @@ public class DomainModelTests
     }
 
     [Fact]
-    public void OnlyTheServerAddsEmailsAndFoldersButRemovingAnEmailDeletesIt()
+    public void OnlyTheServerAddsEmailsAndFoldersButRemovingOrClearingEmailsDeletesThem()
     {
         var inbox = FindFolder("Inbox");
         var email = new Email(42, "a", "b", "c", "d", DateTimeOffset.Now, true, DateTimeOffset.Now);
@@ -79,6 +79,8 @@ public class DomainModelTests
 
         inbox.Emails.RemoveAt(0);
         Assert.Equal(DateTimeOffset.MinValue, _server.LastEmailUpdate(0));
+        FindFolder("Trash").Emails.Clear();
+        Assert.Empty(_server.GetFolderEmails(3).Result);
     }
 
     [Fact]
