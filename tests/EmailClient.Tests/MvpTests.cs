@@ -1,5 +1,6 @@
 using EmailClient.MVP.Presenter;
 using EmailClient.MVP.View;
+using Xunit;
 
 namespace EmailClient.Tests;
 
@@ -18,4 +19,19 @@ public class MvpTests : ModelClientTests<EmailEditView, EmailView>
     protected override Form Main => _main;
 
     protected override string Correspondent(int sender) => $"sender{sender}@mail.example";
+
+    [Fact]
+    public void AnOpenMessageFollowsServerChangesAndKeepsItsCorrespondent()
+    {
+        Server.SetEmailRecipient(1, "list@mail.example");
+        Ui.Select(Tree, "Inbox");
+        Ui.DoubleClick(Ui.Row(List, "Cross-group real-time frame"));
+        var view = Ui.Opened<EmailView>()!;
+
+        Server.SetEmailSubject(1, "Changed on the server");
+        Click("btnRefreshFolder");
+
+        Assert.Equal("Changed on the server", Text(view, "lblSubject"));
+        Assert.Equal("sender1@mail.example", Text(view, "lblAddress"));
+    }
 }

@@ -44,9 +44,8 @@ public class EmailPresenter {
     }
 
     void UpdateEmailInViewImpl() {
-        // This tests Recipient where the constructor tests Sender, so the two can differ when an
-        // account mails itself. The date is not refreshed here.
-        _view.SetEmailAddress(_email.Recipient == _modelService.GetAccountAddress() ? _email.Sender : _email.Recipient);
+        // The same other party as the constructor shows. The date is not refreshed here.
+        _view.SetEmailAddress(_email.Sender == _modelService.GetAccountAddress() ? _email.Recipient : _email.Sender);
         _view.SetEmailSubject(_email.Subject);
         _view.SetEmailContent(_email.Content);
     }
