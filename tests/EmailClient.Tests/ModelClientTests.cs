@@ -83,7 +83,7 @@ public abstract class ModelClientTests<TEditor, TView> : MainWindowTests where T
         {
             Assert.Equal("sender0@mail.example", Text(editor, "tbAddress"));
             Assert.Equal("Re: Diverse directional success", Text(editor, "tbSubject"));
-            Assert.Equal($"{Correspondent(0)} at 2021-08-01 15:43 sent:{NL}> Duis bibendum. Morbi non quam nec dui luctus rutrum. Nulla tellus.{NL}", Text(editor, "tbContent"));
+            Assert.Equal($"sender0@mail.example at 2021-08-01 15:43 sent:{NL}> Duis bibendum. Morbi non quam nec dui luctus rutrum. Nulla tellus.{NL}", Text(editor, "tbContent"));
         });
     }
 
@@ -94,7 +94,7 @@ public abstract class ModelClientTests<TEditor, TView> : MainWindowTests where T
         {
             Assert.Equal("", Text(editor, "tbAddress"));
             Assert.Equal("Re: Diverse directional success", Text(editor, "tbSubject"));
-            Assert.Equal($"----{NL}{Correspondent(0)} at 2021-08-01 15:43 sent:{NL}Duis bibendum. Morbi non quam nec dui luctus rutrum. Nulla tellus.{NL}----{NL}", Text(editor, "tbContent"));
+            Assert.Equal($"----{NL}sender0@mail.example at 2021-08-01 15:43 sent:{NL}Duis bibendum. Morbi non quam nec dui luctus rutrum. Nulla tellus.{NL}----{NL}", Text(editor, "tbContent"));
         });
     }
 

@@ -51,7 +51,7 @@ public class AccountController : IAccountController
         draft.Recipient = email.Sender;
         // Every line after the first gets a "> " prefix, and a final line break is added:
         // attribution X with body "Hi\nBye" becomes "X sent:\r\n> Hi\r\n> Bye\r\n" on Windows.
-        draft.Content = $"{email.Recipient} at {email.Timestamp:yyyy-MM-dd HH:mm} sent:\n{email.Content}".ReplaceLineEndings(Environment.NewLine + "> ") + Environment.NewLine; ;
+        draft.Content = $"{email.Sender} at {email.Timestamp:yyyy-MM-dd HH:mm} sent:\n{email.Content}".ReplaceLineEndings(Environment.NewLine + "> ") + Environment.NewLine; ;
 
         ShowEmailEditView(draft, owner);
     }
@@ -61,7 +61,7 @@ public class AccountController : IAccountController
         var subject = $"Re: {email.Subject}";
         // With no argument, ReplaceLineEndings turns the \n separators, and any line breaks in the
         // body, into Environment.NewLine.
-        var content = $"----\n{email.Recipient} at {email.Timestamp:yyyy-MM-dd HH:mm} sent:\n{email.Content}\n----\n".ReplaceLineEndings();
+        var content = $"----\n{email.Sender} at {email.Timestamp:yyyy-MM-dd HH:mm} sent:\n{email.Content}\n----\n".ReplaceLineEndings();
 
         var draft = Account.CreateDraft(subject, content);
 

@@ -172,7 +172,7 @@ namespace EmailClient.MVC.View
 					email.PropertyChanged -= UpdateEmail;
 			}
 			lvFolderEmails.Items.Clear();
-			tbEmailContent.Clear();
+			SetEmail(null);
 		}
 
 		ListViewItem CreateEmailListItem(Email email)
@@ -206,7 +206,7 @@ namespace EmailClient.MVC.View
 						lvFolderEmails.Items.Remove(item);
 					// The content pane is emptied when the email it shows is removed.
 					if (tbEmailContent.Tag == email)
-						tbEmailContent.Clear();
+						SetEmail(null);
 				}
 			}
 			if (e.NewItems != null)
