@@ -17,6 +17,8 @@ namespace EmailClient.Monolith;
 public partial class MainWindow : Form
 {
 	MailServer _server;
+	// One bold font serves every unread row, so rebuilding the list makes no new fonts.
+	Font? _unreadFont;
 
 	public MainWindow()
 	{
@@ -111,7 +113,7 @@ public partial class MainWindow : Form
 				};
 
 				if (isUnread)
-					item.Font = new Font(this.lvFolderEmails.Font, FontStyle.Bold);
+					item.Font = _unreadFont ??= new Font(this.lvFolderEmails.Font, FontStyle.Bold);
 				lvFolderEmails.Items.Add(item);
 				if (emailId == lastSelectedId)
 					item.Selected = true;
