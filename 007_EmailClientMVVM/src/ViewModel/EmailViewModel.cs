@@ -85,6 +85,7 @@ namespace EmailClient.MVVM.ViewModel
                 // recipient field.
                 Recipient = string.Empty; // no need to delete from the UI, the PropertyChanged event will initiate a call to Evaluate, which will remove it instead. The content of the draft is not deleted, just the recipient. However, since the recipient is the key for the dictionary, this also results in this particular draft no longer being located by the UI 
                 OnPropertyChanged(nameof(UnsentDraft));
+                DeleteDraftCommand.NotifyCanExecuteChanged();
                 OnEditClose();
             }
         }

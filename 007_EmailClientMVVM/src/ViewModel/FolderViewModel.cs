@@ -44,7 +44,7 @@ public partial class FolderViewModel : ObservableObject {
                 for (int i = 0; i < e.OldItems!.Count; i++) {
                     // The index must stay fixed at start: after each RemoveAt the following item
                     // moves into that slot.
-                    _emailViewModels.RemoveAt(start + i);
+                    _emailViewModels.RemoveAt(start);
                 }
                 break;
             case System.Collections.Specialized.NotifyCollectionChangedAction.Replace:
@@ -87,7 +87,7 @@ public partial class FolderViewModel : ObservableObject {
             case System.Collections.Specialized.NotifyCollectionChangedAction.Remove:
                 start = e.OldStartingIndex;
                 for (int i = 0; i < e.OldItems!.Count; i++) {
-                    _subFolderViewModels.RemoveAt(start + i);
+                    _subFolderViewModels.RemoveAt(start);
                 }
                 break;
             case System.Collections.Specialized.NotifyCollectionChangedAction.Replace:
