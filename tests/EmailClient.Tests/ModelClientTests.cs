@@ -7,7 +7,7 @@ namespace EmailClient.Tests;
 /// The eight jobs of the two programs over a model layer (002 MVC, 003 MVP), which share their
 /// controls' names; each derived class starts its program over Server as its Program does.
 /// </summary>
-public abstract class ModelClientTests<TEditor, TView> : MainWindowTests where TEditor : Form where TView : Form
+public abstract class ModelClientTests<TEditor, TView> : MainWindowTests<TEditor, TView> where TEditor : Form where TView : Form
 {
     protected readonly MailServer Server = new("user@mail.example");
 
@@ -77,20 +77,9 @@ public abstract class ModelClientTests<TEditor, TView> : MainWindowTests where T
     }
 
     [Fact]
-    public void ReplyFromTheMainWindowAndFromTheMessageWindow()
-    {
-        FromMainAndMessageWindow<TEditor, TView>("btnReplyTo", editor =>
-        {
-            Assert.Equal("sender0@mail.example", Text(editor, "tbAddress"));
-            Assert.Equal("Re: Diverse directional success", Text(editor, "tbSubject"));
-            Assert.Equal($"sender0@mail.example at 2021-08-01 15:43 sent:{NL}> Duis bibendum. Morbi non quam nec dui luctus rutrum. Nulla tellus.{NL}", Text(editor, "tbContent"));
-        });
-    }
-
-    [Fact]
     public void ForwardFromTheMainWindowAndFromTheMessageWindow()
     {
-        FromMainAndMessageWindow<TEditor, TView>("btnForwardEmail", editor =>
+        FromMainAndMessageWindow("btnForwardEmail", editor =>
         {
             Assert.Equal("", Text(editor, "tbAddress"));
             Assert.Equal("Re: Diverse directional success", Text(editor, "tbSubject"));

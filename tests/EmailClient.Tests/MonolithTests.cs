@@ -4,7 +4,7 @@ using Xunit;
 namespace EmailClient.Tests;
 
 /// <summary>The eight jobs of 001, through MainWindow as Program starts it.</summary>
-public class MonolithTests : MainWindowTests
+public class MonolithTests : MainWindowTests<EditEmailWindow, ViewEmailForm>
 {
     readonly MainWindow _main = Ui.Show(new MainWindow());
 
@@ -70,20 +70,9 @@ public class MonolithTests : MainWindowTests
     }
 
     [Fact]
-    public void ReplyFromTheMainWindowAndFromTheMessageWindow()
-    {
-        FromMainAndMessageWindow<EditEmailWindow, ViewEmailForm>("btnReplyTo", editor =>
-        {
-            Assert.Equal("sender0@mail.example", Text(editor, "tbAddress"));
-            Assert.Equal("Re: Diverse directional success", Text(editor, "tbSubject"));
-            Assert.Equal($"sender0@mail.example at 2021-08-01 15:43 sent:{NL}> Duis bibendum. Morbi non quam nec dui luctus rutrum. Nulla tellus.{NL}", Text(editor, "tbContent"));
-        });
-    }
-
-    [Fact]
     public void ForwardFromTheMainWindowAndFromTheMessageWindow()
     {
-        FromMainAndMessageWindow<EditEmailWindow, ViewEmailForm>("btnForwardEmail", editor =>
+        FromMainAndMessageWindow("btnForwardEmail", editor =>
         {
             Assert.Equal("", Text(editor, "tbAddress"));
             Assert.Equal("Fwd: Diverse directional success", Text(editor, "tbSubject"));

@@ -85,9 +85,10 @@ static class Ui
 
 /// <summary>
 /// Base of the programs' job tests: the main window's named controls, the folder tree every
-/// program opens with, and whatever a test leaves open is closed after it.
+/// program opens with and the reply every program drafts; whatever a test leaves open is closed
+/// after it. TEditor and TView are the program's editor and message windows.
 /// </summary>
-public abstract class MainWindowTests : IDisposable
+public abstract class MainWindowTests<TEditor, TView> : IDisposable where TEditor : Form where TView : Form
 {
     protected static readonly string NL = Environment.NewLine;
 
@@ -104,11 +105,22 @@ public abstract class MainWindowTests : IDisposable
         Assert.Equal("Drafts", Tree.Nodes[1].Nodes.Cast<TreeNode>().Single().Text);
     }
 
+    [Fact]
+    public void ReplyFromTheMainWindowAndFromTheMessageWindow()
+    {
+        FromMainAndMessageWindow("btnReplyTo", editor =>
+        {
+            Assert.Equal("sender0@mail.example", Text(editor, "tbAddress"));
+            Assert.Equal("Re: Diverse directional success", Text(editor, "tbSubject"));
+            Assert.Equal($"sender0@mail.example at 2021-08-01 15:43 sent:{NL}> Duis bibendum. Morbi non quam nec dui luctus rutrum. Nulla tellus.{NL}", Text(editor, "tbContent"));
+        });
+    }
+
     /// <summary>
     /// Selects the first Inbox email and presses the button in the main window, then in the
     /// email's own window, checking the editor that each opens.
     /// </summary>
-    protected void FromMainAndMessageWindow<TEditor, TView>(string button, Action<TEditor> check) where TEditor : Form where TView : Form
+    protected void FromMainAndMessageWindow(string button, Action<TEditor> check)
     {
         Ui.Select(Tree, "Inbox");
         var row = Ui.Row(List, "Diverse directional success");
