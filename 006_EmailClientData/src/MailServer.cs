@@ -269,7 +269,7 @@ public class MailServer
         var timestamp = DateTimeOffset.Now;
 
         _emails.Add(emailId, new(_sentFolderId, Address, recipient, subject, content, timestamp, false, timestamp));
-        _folders[_sentFolderId] = _folders[1] with { LastModified = timestamp };
+        _folders[_sentFolderId] = sentFolder with { LastModified = timestamp };
 
         return new((emailId, lmFolder), timestamp);
     }
