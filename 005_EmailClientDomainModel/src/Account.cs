@@ -308,8 +308,8 @@ namespace EmailClient.DomainModel
                     folderId,
                     name,
                     nameTs,
-                    eIds.Select(CreateEmailInstance).Where(e => e != null).Select(e => e)!,
-                    sfIds.Select(CreateFolderInstance).Where(sf => sf != null).Select(sf => sf)!);
+                    eIds.Select(CreateEmailInstance).Where(e => e != null),
+                    sfIds.Select(CreateFolderInstance).Where(sf => sf != null));
                 AddFolderChangeHandlers(folder);
                 return folder;
             }
@@ -383,17 +383,17 @@ namespace EmailClient.DomainModel
         /// </summary>
         private void ClearFolder(Folder f)
         {
-            var queue = new List<Folder>() { f };
-            while (queue.Count > 0)
+            var stack = new List<Folder>() { f };
+            while (stack.Count > 0)
             {
-                var folder = queue[^1];
-                queue.RemoveAt(queue.Count - 1);
+                var folder = stack[^1];
+                stack.RemoveAt(stack.Count - 1);
                 // Unsubscribe both email and folder delete if has to call from other location
                 RemoveFolderChangeHandlers(folder);
                 foreach (var email in folder.Emails) email.PropertyChanged -= EmailChanged;
                 folder.Emails.Clear();
-                // clear this folder and add subfolder to the queue
-                queue.AddRange(folder.SubFolders.Reverse());
+                // clear this folder and push its subfolders
+                stack.AddRange(folder.SubFolders.Reverse());
                 folder.SubFolders.Clear();
             }
         }
@@ -551,10 +551,10 @@ namespace EmailClient.DomainModel
                 var stack = new List<Folder>(Folders.Reverse());
                 while (stack.Count > 0)
                 {
-                    var items = stack.Count - 1;
-                    var curFolder = stack[items];
+                    var last = stack.Count - 1;
+                    var curFolder = stack[last];
                     yield return curFolder;
-                    stack.RemoveAt(items);
+                    stack.RemoveAt(last);
                     stack.AddRange(curFolder.SubFolders.Reverse());
                 }
             }
@@ -668,7 +668,7 @@ namespace EmailClient.DomainModel
         private void EmailChanged(object? sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             if (_updateLock) return;
-            if (sender is not Email f) return;
+            if (sender is not Email email) return;
             var prevState = _updateLock;
             _updateLock = true;
             try
@@ -676,22 +676,22 @@ namespace EmailClient.DomainModel
                 switch (e.PropertyName)
                 {
                     case nameof(Email.Recipient):
-                        PushEmailChange(f, em => _server.SetEmailRecipient(em.Id, em.Recipient));
+                        PushEmailChange(email, em => _server.SetEmailRecipient(em.Id, em.Recipient));
                         break;
                     case nameof(Email.Sender):
-                        PushEmailChange(f, em => _server.SetEmailSender(em.Id, em.Sender));
+                        PushEmailChange(email, em => _server.SetEmailSender(em.Id, em.Sender));
                         break;
                     case nameof(Email.Subject):
-                        PushEmailChange(f, em => _server.SetEmailSubject(em.Id, em.Subject));
+                        PushEmailChange(email, em => _server.SetEmailSubject(em.Id, em.Subject));
                         break;
                     case nameof(Email.Content):
-                        PushEmailChange(f, em => _server.SetEmailContent(em.Id, em.Content));
+                        PushEmailChange(email, em => _server.SetEmailContent(em.Id, em.Content));
                         break;
                     case nameof(Email.Timestamp):
                         // The timestamp is never pushed; a local change to it is refused.
                         throw new ArgumentException("Timestamp can only be changed by server!", nameof(e.PropertyName));
                     case nameof(Email.IsUnread):
-                        PushEmailChange(f, em => _server.SetEmailStatus(em.Id, em.IsUnread));
+                        PushEmailChange(email, em => _server.SetEmailStatus(em.Id, em.IsUnread));
                         break;
                     default:
                         return;
@@ -709,8 +709,7 @@ namespace EmailClient.DomainModel
         /// </summary>
         private void PushEmailChange(Email em, Func<Email, Response<DateTimeOffset>> pushF)
         {
-            var pushResult = pushF.Invoke(em);
-            var (lastSyncBeforeUpdate, currentSync) = pushResult;
+            var (lastSyncBeforeUpdate, currentSync) = pushF.Invoke(em);
             // The same rule as CheckFolderSync, applied to a single email.
             if (currentSync == DateTimeOffset.MinValue || lastSyncBeforeUpdate != em.LastSync && !UpdateEmailInstance(em))
                 RemoveEmail(em);

@@ -48,10 +48,10 @@ namespace EmailClient.DomainModel
       /// </summary>
       internal Email FindEmail(int emailId)
       {
-         foreach (var f in Emails)
+         foreach (var email in Emails)
          {
-            if (f.Id == emailId)
-               return f;
+            if (email.Id == emailId)
+               return email;
          }
          return null;
       }
