@@ -116,12 +116,11 @@ namespace EmailClient.Transactional.Service
         /// </summary>
         private void AddSubfolders(List<Folder> folders, List<int> folderIds, int parentId)
         {
-            var c = folders;
-            var f = from fid in folderIds
-                    where c.All(sf => sf.ID != fid)
-                    select fid;
+            var newIds = from fid in folderIds
+                         where folders.All(sf => sf.ID != fid)
+                         select fid;
 
-            foreach (var fid in f)
+            foreach (var fid in newIds)
                 AddNewFolder(folders, parentId, fid);
         }
 
@@ -289,10 +288,9 @@ namespace EmailClient.Transactional.Service
             for (int i = 0; i < emails.Count; i++)
                 emails[i] = RefreshEmail(emails[i], parentId);
 
-            var c = emails;
-            var s = eids.Where(eid => c.All(em => em.Id != eid));
+            var newIds = eids.Where(eid => emails.All(em => em.Id != eid));
 
-            foreach (var eid in s)
+            foreach (var eid in newIds)
                 AddNewEmail(emails, parentId, eid);
         }
 
@@ -313,29 +311,29 @@ namespace EmailClient.Transactional.Service
         /// </summary>
         private Email RefreshEmailImpl(Email email)
         {
-            (var recipient, var timestap) = _server.GetEmailRecipient(email.Id);
-            if (timestap == DateTimeOffset.MinValue) return email;
+            (var recipient, var time) = _server.GetEmailRecipient(email.Id);
+            if (time == DateTimeOffset.MinValue) return email;
             email.Recipient = recipient;
-            email.LastSync = timestap;
+            email.LastSync = time;
 
-            (var sender, timestap) = _server.GetEmailSender(email.Id);
-            if (timestap == DateTimeOffset.MinValue) return email;
+            (var sender, time) = _server.GetEmailSender(email.Id);
+            if (time == DateTimeOffset.MinValue) return email;
             email.Sender = sender;
 
-            (var subject, timestap) = _server.GetEmailSubject(email.Id);
-            if (timestap == DateTimeOffset.MinValue) return email;
+            (var subject, time) = _server.GetEmailSubject(email.Id);
+            if (time == DateTimeOffset.MinValue) return email;
             email.Subject = subject;
 
-            (var content, timestap) = _server.GetEmailContent(email.Id);
-            if (timestap == DateTimeOffset.MinValue) return email;
+            (var content, time) = _server.GetEmailContent(email.Id);
+            if (time == DateTimeOffset.MinValue) return email;
             email.Content = content;
 
-            (var timestamp, timestap) = _server.GetEmailTimestamp(email.Id);
-            if (timestap == DateTimeOffset.MinValue) return email;
+            (var timestamp, time) = _server.GetEmailTimestamp(email.Id);
+            if (time == DateTimeOffset.MinValue) return email;
             email.Timestamp = timestamp;
 
-            (var isUnread, timestap) = _server.GetEmailStatus(email.Id);
-            if (timestap != DateTimeOffset.MinValue)
+            (var isUnread, time) = _server.GetEmailStatus(email.Id);
+            if (time != DateTimeOffset.MinValue)
                 email.IsUnread = isUnread;
 
             return email;
@@ -365,16 +363,16 @@ namespace EmailClient.Transactional.Service
         {
             (var recipient, var recipientTime) = _server.GetEmailRecipient(emailId);
             if (recipientTime == DateTimeOffset.MinValue) return default;
-            (var sender, var timestap) = _server.GetEmailSender(emailId);
-            if (timestap == DateTimeOffset.MinValue) return default;
-            (var subject, timestap) = _server.GetEmailSubject(emailId);
-            if (timestap == DateTimeOffset.MinValue) return default;
-            (var content, timestap) = _server.GetEmailContent(emailId);
-            if (timestap == DateTimeOffset.MinValue) return default;
-            (var timestamp, timestap) = _server.GetEmailTimestamp(emailId);
-            if (timestap == DateTimeOffset.MinValue) return default;
-            (var isUnread, timestap) = _server.GetEmailStatus(emailId);
-            if (timestap == DateTimeOffset.MinValue) return default;
+            (var sender, var time) = _server.GetEmailSender(emailId);
+            if (time == DateTimeOffset.MinValue) return default;
+            (var subject, time) = _server.GetEmailSubject(emailId);
+            if (time == DateTimeOffset.MinValue) return default;
+            (var content, time) = _server.GetEmailContent(emailId);
+            if (time == DateTimeOffset.MinValue) return default;
+            (var timestamp, time) = _server.GetEmailTimestamp(emailId);
+            if (time == DateTimeOffset.MinValue) return default;
+            (var isUnread, time) = _server.GetEmailStatus(emailId);
+            if (time == DateTimeOffset.MinValue) return default;
 
             return new(emailId, sender, recipient, subject, content, timestamp, isUnread, recipientTime);
         }
