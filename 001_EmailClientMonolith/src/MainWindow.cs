@@ -52,8 +52,8 @@ public partial class MainWindow : Form
 	{
 		// A node without an int Tag gives -1, which empties the list and disables Refresh.
 		int id = -1;
-		if (e.Node is TreeNode node && node.Tag is int)
-			id = (int)e.Node.Tag;
+		if (e.Node is TreeNode node && node.Tag is int folderId)
+			id = folderId;
 
 		LoadFolderEmails(id);
 	}
@@ -130,8 +130,7 @@ public partial class MainWindow : Form
 		if (lvFolderEmails.SelectedItems.Count > 0)
 		{
 			ListViewItem selectedItem = lvFolderEmails.SelectedItems[0];
-			object? tag;
-			if ((tag = selectedItem.Tag) is int selectedEmailId)
+			if (selectedItem.Tag is int selectedEmailId)
 			{
 				this.tbEmailContent.Text = _server.GetEmailContent(selectedEmailId).Result;
 
