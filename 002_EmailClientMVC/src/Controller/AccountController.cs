@@ -51,7 +51,7 @@ public class AccountController : IAccountController
         draft.Recipient = email.Sender;
         // Every line after the first gets a "> " prefix, and a final line break is added:
         // attribution X with body "Hi\nBye" becomes "X sent:\r\n> Hi\r\n> Bye\r\n" on Windows.
-        draft.Content = $"{email.Sender} at {email.Timestamp:yyyy-MM-dd HH:mm} sent:\n{email.Content}".ReplaceLineEndings(Environment.NewLine + "> ") + Environment.NewLine; ;
+        draft.Content = $"{email.Sender} at {email.Timestamp:yyyy-MM-dd HH:mm} sent:\n{email.Content}".ReplaceLineEndings(Environment.NewLine + "> ") + Environment.NewLine;
 
         ShowEmailEditView(draft, owner);
     }
