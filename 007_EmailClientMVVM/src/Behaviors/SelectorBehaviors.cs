@@ -58,14 +58,14 @@ public static class SelectorBehaviors {
         if (dependencyObject is not Selector && dependencyObject is not TreeView)
             throw new System.ArgumentException("Expected Selector subclass or a TreeView", nameof(dependencyObject));
 
-        UIElement d = (UIElement)dependencyObject;
+        UIElement element = (UIElement)dependencyObject;
 
         if (e.OldValue == e.NewValue) return;
 
         if ((bool)e.NewValue!) {
-            d.MouseDown += SelectorMouseDown;
+            element.MouseDown += SelectorMouseDown;
         } else {
-            d.MouseDown -= SelectorMouseDown;
+            element.MouseDown -= SelectorMouseDown;
         }
     }
 }

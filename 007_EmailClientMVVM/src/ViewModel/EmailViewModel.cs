@@ -41,7 +41,7 @@ namespace EmailClient.MVVM.ViewModel
         [RelayCommand]
         public void Reply()
         {
-            var Subject = "Re: " + _email.Subject;
+            var subject = "Re: " + _email.Subject;
             // Every line of the quoted block, header included, gets a "> " prefix after the first
             // line break. A final newline leaves the cursor below the quote. With a sender "a" and
             // content "hi", the text reads "a at 2024-01-02 03:04 sent:", then "> hi", then an
@@ -49,17 +49,17 @@ namespace EmailClient.MVVM.ViewModel
             var content = ($"{_email.Sender} at {_email.Timestamp:yyyy-MM-dd HH:mm} sent:\n{_email.Content}").ReplaceLineEndings(Environment.NewLine + "> ") + Environment.NewLine;
             // A reply goes to the other party: the recipient when this account sent the original,
             // otherwise the sender.
-            EditDraft(Subject, content, Correspondent);
+            EditDraft(subject, content, Correspondent);
         }
 
         [RelayCommand]
         public void Forward()
         {
-            var Subject = "Fwd: " + _email.Subject;
+            var subject = "Fwd: " + _email.Subject;
             // Line endings are normalised to the platform newline. The forward has no recipient,
             // so it cannot be sent until one is entered.
             var content = ($"----\n{_email.Sender} at {_email.Timestamp:yyyy-MM-dd HH:mm} sent:\n{_email.Content}\n----\n").ReplaceLineEndings();
-            EditDraft(Subject, content);
+            EditDraft(subject, content);
         }
 
         [RelayCommand]
